@@ -151,7 +151,6 @@ namespace MotorController
 			axShockwaveFlash1 = new AxShockwaveFlashObjects.AxShockwaveFlash();
 
 			axShockwaveFlash1.Parent = this;
-			axShockwaveFlash1.Dock = DockStyle.Fill;
 
 			rightButtonMessageFilter = new RightButtonMessageFilter( axShockwaveFlash1.Handle );
 			Application.AddMessageFilter( rightButtonMessageFilter );
