@@ -147,10 +147,9 @@ namespace MotorController.Tests
         {
             using (Programma programma = new Programma())
             {
-                Size cliente = Size.Empty;
-                programma.Esegui(() => { programma.Form.ClientSize = new Size(800, 600); cliente = programma.Form.ClientSize; });
-                Assert.Equal(new Rectangle(1, 1, cliente.Width - 2, cliente.Height - 2), programma.Form.axShockwaveFlash1.Bounds);
-                Assert.Equal(800, cliente.Width);
+                programma.Esegui(() => programma.Form.ClientSize = new Size(800, 600));
+                Assert.True(Programma.Attendi(() => programma.Form.ClientSize == new Size(800, 600), 3000));
+                Assert.True(Programma.Attendi(() => programma.Form.axShockwaveFlash1.Bounds == new Rectangle(1, 1, 798, 598), 3000));
             }
         }
 

@@ -202,3 +202,23 @@ namespace MotorController.Tests
         }
     }
 }
+
+namespace MotorController.Tests
+{
+    static class Driver
+    {
+        /// <summary>
+        /// Run as a process of its own by a test, so that the program sees these command-line
+        /// arguments: starts the program and plays the movie's updateFlashOcx request.
+        /// </summary>
+        static void Main(string[] args)
+        {
+            using (Programma programma = new Programma(args))
+            {
+                programma.Esegui(() => programma.Form.axShockwaveFlash1.RaiseFlashCall("<invoke name=\"updateFlashOcx\"/>"));
+                Thread.Sleep(2000);
+                Console.WriteLine(programma.Thread.IsAlive ? "window open" : "window closed");
+            }
+        }
+    }
+}
