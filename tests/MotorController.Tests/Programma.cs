@@ -31,7 +31,7 @@ namespace MotorController.Tests
             Server.instance = null;
             Thread = new Thread(() => typeof(MainForm).Assembly.EntryPoint.Invoke(null, new object[] { args }));
             Thread.Start();
-            Assert.True(Attendi(() => (Form = Application.OpenForms.OfType<MainForm>().FirstOrDefault()) != null && Server.instance != null, 20000), "the window did not open");
+            Assert.True(Attendi(() => (Form = Application.OpenForms.OfType<MainForm>().FirstOrDefault()) != null && Server.instance != null && Server.instance.skServer != null, 20000), "the window did not open");
         }
 
         public static bool Attendi(Func<bool> condizione, int ms)
@@ -219,6 +219,75 @@ namespace MotorController.Tests
                 Thread.Sleep(2000);
                 Console.WriteLine(programma.Thread.IsAlive ? "window open" : "window closed");
             }
+        }
+    }
+}
+
+namespace MotorController.Tests
+{
+    /// <summary>
+    /// The program, a client and, for a board kind, the simulated board selected and connected.
+    /// </summary>
+    class Banco : IDisposable
+    {
+        public Programma Programma;
+        public Client Client;
+        public Scheda Scheda;
+
+        public Banco(bool? virgolaMobile = null)
+        {
+            Programma = new Programma();
+            try
+            {
+                Client = new Client();
+                if (virgolaMobile == null)
+                    return;
+                Scheda = new Scheda(virgolaMobile.Value);
+                Assert.True(Seleziona().Responso);
+                Assert.True(Connetti(Scheda.Porta).Connesso);
+                Assert.Equal(virgolaMobile.Value, Server.instance.bc.FloatingPointVersion);
+            }
+            catch (Exception)
+            {
+                Dispose();
+                throw;
+            }
+        }
+
+        public CmdClass.MotorControllerSelectBoard_Out Seleziona(string nome = "MotorBoard")
+        {
+            return Client.Ret<CmdClass.MotorControllerSelectBoard_Out>(CmdMotorControl.CmdMotorControllerSelectBoard, new CmdClass.MotorControllerSelectBoard_In { FileSetup = nome });
+        }
+
+        /// <summary>
+        /// Asks for the connection, then asks its state until it is made or has failed.
+        /// </summary>
+        public CmdClass.MotorControllerIsConnessoToBoard_Out Connetti(string porta)
+        {
+            CmdClass.MotorControllerIsConnessoToBoard_Out stato = Client.Ret<CmdClass.MotorControllerIsConnessoToBoard_Out>(CmdMotorControl.CmdMotorControllerIsConnessoToBoard, new CmdClass.MotorControllerIsConnessoToBoard_In { Retry = true, SerialPort = porta });
+            Assert.True(stato.ConnessioneInCorso);
+            Programma.Attendi(() =>
+            {
+                stato = Client.Ret<CmdClass.MotorControllerIsConnessoToBoard_Out>(CmdMotorControl.CmdMotorControllerIsConnessoToBoard, new CmdClass.MotorControllerIsConnessoToBoard_In());
+                return stato.Connesso || stato.ConnessioneFallita;
+            }, 30000);
+            return stato;
+        }
+
+        public List<double> Variabili()
+        {
+            CmdClass.MotorControllerLeggiVariabili_Out variabili = Client.Ret<CmdClass.MotorControllerLeggiVariabili_Out>(CmdMotorControl.CmdMotorControllerLeggiVariabili);
+            Assert.True(variabili.Responso);
+            return Server.instance.bc.FloatingPointVersion ? variabili.VariabiliFloat : variabili.Variabili.Select(v => (double)v).ToList();
+        }
+
+        public void Dispose()
+        {
+            if (Client != null)
+                Client.Dispose();
+            Programma.Dispose();
+            if (Scheda != null)
+                Scheda.Dispose();
         }
     }
 }
