@@ -219,9 +219,9 @@ namespace MotorController
                             return risposta;
                         TM_Log.Log("Bad answer to command " + comando, TM_Log.ETipoLog.Errore, "BOARD");
                     }
-                    catch (TimeoutException)
+                    catch (Exception ex) when (ex is TimeoutException || ex is IOException)
                     {
-                        TM_Log.Log("No answer to command " + comando, TM_Log.ETipoLog.Errore, "BOARD");
+                        TM_Log.Log("No answer to command " + comando + ": " + ex.Message, TM_Log.ETipoLog.Errore, "BOARD");
                     }
                 }
                 return null;
