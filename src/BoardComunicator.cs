@@ -266,10 +266,15 @@ namespace MotorController
             return dati;
         }
 
-        private object[] leggi(byte comando, int inizio, int quanti)
+        /// <summary>
+        /// Reads quanti values from inizio into valori, which stays as it was when the board fails.
+        /// </summary>
+        private bool leggi(byte comando, int inizio, int quanti, ref object[] valori)
         {
             byte[] risposta = scambio(comando, indirizzo(inizio, (byte)quanti));
-            return risposta == null ? null : inValori(risposta, 0);
+            if (risposta != null)
+                valori = inValori(risposta, 0);
+            return risposta != null;
         }
 
         private bool scrivi(int inizio, params object[] valori)
@@ -287,34 +292,22 @@ namespace MotorController
 
         public bool LetturaParametri()
         {
-            object[] valori = leggi(CMD_LEGGI, OffsetParametri, numeroParametri);
-            if (valori != null)
-                bufferParametri = valori;
-            return valori != null;
+            return leggi(CMD_LEGGI, OffsetParametri, numeroParametri, ref bufferParametri);
         }
 
         public bool LetturaMinimi()
         {
-            object[] valori = leggi(CMD_MINIMI, OffsetParametri, numeroParametri);
-            if (valori != null)
-                bufferParametriMin = valori;
-            return valori != null;
+            return leggi(CMD_MINIMI, OffsetParametri, numeroParametri, ref bufferParametriMin);
         }
 
         public bool LetturaMassimi()
         {
-            object[] valori = leggi(CMD_MASSIMI, OffsetParametri, numeroParametri);
-            if (valori != null)
-                bufferParametriMax = valori;
-            return valori != null;
+            return leggi(CMD_MASSIMI, OffsetParametri, numeroParametri, ref bufferParametriMax);
         }
 
         public bool LetturaVariabili()
         {
-            object[] valori = leggi(CMD_LEGGI, OffsetMonitor, numeroVariabili);
-            if (valori != null)
-                bufferVariabili = valori;
-            return valori != null;
+            return leggi(CMD_LEGGI, OffsetMonitor, numeroVariabili, ref bufferVariabili);
         }
 
         public bool ScritturaParametri(object[] parametri)
@@ -324,9 +317,10 @@ namespace MotorController
 
         public bool LeggiParametroCustom(int indirizzo, out object valore)
         {
-            object[] valori = leggi(CMD_LEGGI, indirizzo, 1);
-            valore = valori != null ? valori[0] : inValori(new byte[dimensioneValore], 0)[0];
-            return valori != null;
+            object[] valori = inValori(new byte[dimensioneValore], 0);
+            bool letto = leggi(CMD_LEGGI, indirizzo, 1, ref valori);
+            valore = valori[0];
+            return letto;
         }
 
         public bool ScriviParametroCustom(int indirizzo, object valore)

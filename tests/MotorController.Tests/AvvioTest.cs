@@ -31,7 +31,7 @@ namespace MotorController.Tests
             }
         }
 
-        public static void Xdotool(string argomenti)
+        internal static void Xdotool(string argomenti)
         {
             Process.Start(new ProcessStartInfo("xdotool", argomenti) { UseShellExecute = false }).WaitForExit();
             Thread.Sleep(300);
