@@ -271,10 +271,11 @@ namespace MotorController
         /// </summary>
         private bool leggi(byte comando, int inizio, int quanti, ref object[] valori)
         {
-            byte[] risposta = scambio(comando, indirizzo(inizio, (byte)quanti));
-            if (risposta != null)
-                valori = inValori(risposta, 0);
-            return risposta != null;
+            object[] letti;
+            if (!this.comando(comando, indirizzo(inizio, (byte)quanti), out letti))
+                return false;
+            valori = letti;
+            return true;
         }
 
         private bool scrivi(int inizio, params object[] valori)
