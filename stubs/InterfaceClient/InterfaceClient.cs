@@ -1,6 +1,7 @@
 // Stand-in for the interface movie's socket side: sends the commands typed on standard input over
 // one connection to the program and prints what comes back. A line is an action name followed by
 // field=value pairs of its _In type (lists comma-separated), e.g. "MotorControllerSetRPM velocita=500".
+// A line it cannot build is reported on the console and not sent.
 // Options: --host (127.0.0.1), --port (22760), --wait milliseconds to wait for replies (1500).
 using System;
 using System.Collections;
@@ -48,12 +49,20 @@ namespace InterfaceClient
                 msg.Comando.Azione = parti[0];
                 msg.RichiediRisposta = true;
                 Type tipoIn = comandi.GetType("MotorController.CmdClass." + parti[0] + "_In");
-                if (tipoIn != null)
+                try
                 {
-                    object paramIn = Activator.CreateInstance(tipoIn);
-                    for (int i = 1; i < parti.Length; i++)
-                        Imposta(paramIn, parti[i]);
-                    msg.Comando.addParam("Req").setClass((ITMExternalizable)paramIn);
+                    if (tipoIn != null)
+                    {
+                        object paramIn = Activator.CreateInstance(tipoIn);
+                        for (int i = 1; i < parti.Length; i++)
+                            Imposta(paramIn, parti[i], '=');
+                        msg.Comando.addParam("Req").setClass((ITMExternalizable)paramIn);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    Console.WriteLine("Line not sent: " + riga + " (" + ex.Message + ")");
+                    continue;
                 }
                 lock (stream)
                     msg.Scrivi(stream);
@@ -69,17 +78,31 @@ namespace InterfaceClient
             tcp.Close();
         }
 
-        static void Imposta(object obj, string campo)
+        // campo is a field, the separator and its value; the items of a list of objects are
+        // comma-separated, each its fields as Field:value joined by ';'.
+        static void Imposta(object obj, string campo, char separatore)
         {
-            int uguale = campo.IndexOf('=');
-            PropertyInfo p = obj.GetType().GetProperty(campo.Substring(0, uguale), BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
-            string testo = campo.Substring(uguale + 1);
+            int pos = campo.IndexOf(separatore);
+            PropertyInfo p = pos > 0 ? obj.GetType().GetProperty(campo.Substring(0, pos), BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase) : null;
+            if (p == null)
+                throw new ArgumentException("no field of " + obj.GetType().Name + " in '" + campo + "'");
+            string testo = campo.Substring(pos + 1);
             if (p.PropertyType.IsGenericType)
             {
                 IList lista = (IList)Activator.CreateInstance(p.PropertyType);
                 Type elemento = p.PropertyType.GetGenericArguments()[0];
                 foreach (string v in testo.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-                    lista.Add(Convert.ChangeType(v, elemento, CultureInfo.InvariantCulture));
+                {
+                    if (typeof(ITMExternalizable).IsAssignableFrom(elemento))
+                    {
+                        object voce = Activator.CreateInstance(elemento);
+                        foreach (string f in v.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+                            Imposta(voce, f, ':');
+                        lista.Add(voce);
+                    }
+                    else
+                        lista.Add(Convert.ChangeType(v, elemento, CultureInfo.InvariantCulture));
+                }
                 p.SetValue(obj, lista, null);
             }
             else
