@@ -507,7 +507,7 @@ namespace MotorController
         }
         public override void Do_IsConnessoToBoard(CmdClass.MotorControllerIsConnessoToBoard_In ParamIn, ref CmdClass.MotorControllerIsConnessoToBoard_Out ParamOut, TSkMsg msg)
         {
-            if (ParamIn.Retry == true && !bc.ConnessioneStabilita && !bc.ConnessioneInCorso)
+            if (ParamIn.Retry == true && bc != null && !bc.ConnessioneStabilita && !bc.ConnessioneInCorso)
             {
                 System.Threading.Thread thread = new System.Threading.Thread(new System.Threading.ThreadStart(delegate()
                 {

@@ -31,6 +31,10 @@ namespace MotorController.Tests
             using (Scheda scheda = new Scheda(false))
             using (Banco banco = new Banco())
             {
+                // Asked before a board is selected, a retry is answered with no connection.
+                MotorControllerIsConnessoToBoard_Out prima = banco.Client.Ret<MotorControllerIsConnessoToBoard_Out>(CmdMotorControl.CmdMotorControllerIsConnessoToBoard, new MotorControllerIsConnessoToBoard_In { Retry = true, SerialPort = scheda.Porta });
+                Assert.True(prima.Responso);
+                Assert.False(prima.Connesso || prima.ConnessioneInCorso);
                 banco.Seleziona();
                 MotorControllerIsConnessoToBoard_Out stato = banco.Connetti(scheda.Porta);
                 Assert.True(stato.Connesso);
