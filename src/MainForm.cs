@@ -318,17 +318,16 @@ namespace MotorController
 					System.IO.FileInfo file = new System.IO.FileInfo(openParamatersDialog.FileName);
 					if (file.Exists)
 					{
-						System.IO.StreamReader sr = new System.IO.StreamReader(openParamatersDialog.FileName);
-						
-						while (sr.EndOfStream == false)
+						using (System.IO.StreamReader sr = new System.IO.StreamReader(openParamatersDialog.FileName))
 						{
-                            if (Server.instance.bc.FloatingPointVersion)
-                                paramOut.parametriFloat.Add(Convert.ToDouble(sr.ReadLine()));
-                            else
-                                paramOut.parametri.Add(Convert.ToInt32(sr.ReadLine()));
+							while (sr.EndOfStream == false)
+							{
+                                if (Server.instance.bc.FloatingPointVersion)
+                                    paramOut.parametriFloat.Add(Convert.ToDouble(sr.ReadLine()));
+                                else
+                                    paramOut.parametri.Add(Convert.ToInt32(sr.ReadLine()));
+							}
 						}
-						sr.Close();
-						sr.Dispose();
                         CmdMotorControl.SendParametersLoaded(paramOut, msg.Mittente.TipoNodo, msg.Mittente.IDNodo, null, server.skServer);
                     }
                 }
@@ -425,39 +424,38 @@ namespace MotorController
                 {
                     fileCSV.Delete();
                 }
-                System.IO.StreamWriter sw = new StreamWriter(saveParmetersFileHDialog.FileName);
-
-                string line = "";
-                for (int i = 0; i < paramIn.parametri.Count; i++)
+                using (System.IO.StreamWriter sw = new StreamWriter(saveParmetersFileHDialog.FileName))
                 {
-                    if (paramIn.parametri[i].CodeName.Trim().Length != 0)
+                    string line = "";
+                    for (int i = 0; i < paramIn.parametri.Count; i++)
                     {
-                        // CodeName "KP" with Value 120 gives "#define KP" padded to 16 characters,
-                        // three tabs, then "(    120 )".
-                        line = line + "#define " + paramIn.parametri[i].CodeName.PadRight(16, ' ');
-                        line = line + "\t\t\t";
-                        // Commas become dots so that values written under a comma-decimal culture
-                        // are valid C literals.
-                        line = line + "( " + paramIn.parametri[i].Value.ToString().PadLeft(6, ' ').Replace(",", ".") + " )";
-                        // Range and name comments are added only in the integer build.
-                        if (!server.bc.FloatingPointVersion)
+                        if (paramIn.parametri[i].CodeName.Trim().Length != 0)
                         {
-                            line = line + "\t\t//";
-                            line = line + paramIn.parametri[i].Min.ToString().PadLeft(6, ' ') + " <= X <= " + paramIn.parametri[i].Max.ToString().PadLeft(6, ' ');
-                            line = line + "\t\t//";
-                            line = line + paramIn.parametri[i].Name.ToString();
-                        }
+                            // CodeName "KP" with Value 120 gives "#define KP" padded to 16 characters,
+                            // three tabs, then "(    120 )".
+                            line = line + "#define " + paramIn.parametri[i].CodeName.PadRight(16, ' ');
+                            line = line + "\t\t\t";
+                            // Commas become dots so that values written under a comma-decimal culture
+                            // are valid C literals.
+                            line = line + "( " + paramIn.parametri[i].Value.ToString().PadLeft(6, ' ').Replace(",", ".") + " )";
+                            // Range and name comments are added only in the integer build.
+                            if (!server.bc.FloatingPointVersion)
+                            {
+                                line = line + "\t\t//";
+                                line = line + paramIn.parametri[i].Min.ToString().PadLeft(6, ' ') + " <= X <= " + paramIn.parametri[i].Max.ToString().PadLeft(6, ' ');
+                                line = line + "\t\t//";
+                                line = line + paramIn.parametri[i].Name.ToString();
+                            }
 
-                        // No newline follows the last index. If that entry was skipped, the
-                        // previous entry's newline remains.
-                        if (i < paramIn.parametri.Count - 1)
-                            line = line + "\r\n";
+                            // No newline follows the last index. If that entry was skipped, the
+                            // previous entry's newline remains.
+                            if (i < paramIn.parametri.Count - 1)
+                                line = line + "\r\n";
+                        }
                     }
+                    fileTemplate = fileTemplate.Replace("//#PARAMS#", line);
+                    sw.Write(fileTemplate);
                 }
-                fileTemplate = fileTemplate.Replace("//#PARAMS#", line);
-                sw.Write(fileTemplate);
-                sw.Close();
-				sw.Dispose();
             }
         }
 
