@@ -59,8 +59,8 @@ namespace MotorController
 		private System.Windows.Forms.Timer timerMoveWindows;
 		private System.Windows.Forms.SaveFileDialog saveFileDialog;
 		private System.Windows.Forms.SaveFileDialog saveParametersFileCSVDialog;
-		private System.Windows.Forms.OpenFileDialog openParamatersDialog;
-		private System.Windows.Forms.SaveFileDialog saveParmetersFileHDialog;
+		private System.Windows.Forms.OpenFileDialog openParametersDialog;
+		private System.Windows.Forms.SaveFileDialog saveParametersFileHDialog;
 
 
 		public MainForm()
@@ -86,8 +86,8 @@ namespace MotorController
 			this.timerMoveWindows = new System.Windows.Forms.Timer(this.components);
 			this.saveFileDialog = new System.Windows.Forms.SaveFileDialog();
 			this.saveParametersFileCSVDialog = new System.Windows.Forms.SaveFileDialog();
-			this.openParamatersDialog = new System.Windows.Forms.OpenFileDialog();
-			this.saveParmetersFileHDialog = new System.Windows.Forms.SaveFileDialog();
+			this.openParametersDialog = new System.Windows.Forms.OpenFileDialog();
+			this.saveParametersFileHDialog = new System.Windows.Forms.SaveFileDialog();
 			this.SuspendLayout();
 			// 
 			// timerDeleteTempFiles
@@ -114,19 +114,19 @@ namespace MotorController
 			this.saveParametersFileCSVDialog.Filter = "File CSV|*.csv";
 			this.saveParametersFileCSVDialog.Title = "Save parameters to file";
 			// 
-			// openParamatersDialog
+			// openParametersDialog
 			// 
-			this.openParamatersDialog.DefaultExt = "csv";
-			this.openParamatersDialog.FileName = "mcparameters.csv";
-			this.openParamatersDialog.Filter = "File CSV|*.csv";
-			this.openParamatersDialog.Title = "Load parameters from file";
+			this.openParametersDialog.DefaultExt = "csv";
+			this.openParametersDialog.FileName = "mcparameters.csv";
+			this.openParametersDialog.Filter = "File CSV|*.csv";
+			this.openParametersDialog.Title = "Load parameters from file";
 			// 
-			// saveParmetersFileHDialog
+			// saveParametersFileHDialog
 			// 
-			this.saveParmetersFileHDialog.DefaultExt = "csv";
-			this.saveParmetersFileHDialog.FileName = "defpar.h";
-			this.saveParmetersFileHDialog.Filter = "File h|*.h";
-			this.saveParmetersFileHDialog.Title = "Save parameters to file";
+			this.saveParametersFileHDialog.DefaultExt = "csv";
+			this.saveParametersFileHDialog.FileName = "defpar.h";
+			this.saveParametersFileHDialog.Filter = "File h|*.h";
+			this.saveParametersFileHDialog.Title = "Save parameters to file";
 			// 
 			// MainForm
 			// 
@@ -313,12 +313,12 @@ namespace MotorController
             try
 			{
                 CmdClass.MotorControllerSendParametersLoaded_In paramOut = new CmdClass.MotorControllerSendParametersLoaded_In();
-				if( openParamatersDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK )
+				if( openParametersDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK )
 				{
-					System.IO.FileInfo file = new System.IO.FileInfo(openParamatersDialog.FileName);
+					System.IO.FileInfo file = new System.IO.FileInfo(openParametersDialog.FileName);
 					if (file.Exists)
 					{
-						using (System.IO.StreamReader sr = new System.IO.StreamReader(openParamatersDialog.FileName))
+						using (System.IO.StreamReader sr = new System.IO.StreamReader(openParametersDialog.FileName))
 						{
 							while (sr.EndOfStream == false)
 							{
@@ -417,14 +417,14 @@ namespace MotorController
         private void createFileH_ToSaveParameter(CmdClass.MotorControllerSaveParameters_In paramIn)
         {
             string fileTemplate = Properties.Resources.defpar;
-            if (saveParmetersFileHDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            if (saveParametersFileHDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                FileInfo fileCSV = new FileInfo(saveParmetersFileHDialog.FileName);
-                if (fileCSV.Exists)
+                FileInfo fileH = new FileInfo(saveParametersFileHDialog.FileName);
+                if (fileH.Exists)
                 {
-                    fileCSV.Delete();
+                    fileH.Delete();
                 }
-                using (System.IO.StreamWriter sw = new StreamWriter(saveParmetersFileHDialog.FileName))
+                using (System.IO.StreamWriter sw = new StreamWriter(saveParametersFileHDialog.FileName))
                 {
                     string line = "";
                     for (int i = 0; i < paramIn.parametri.Count; i++)
@@ -622,8 +622,7 @@ namespace MotorController
 				string argom = "";
 				for( int i = 1; i < Environment.GetCommandLineArgs().Length; i++ )
 				{
-					string argomLet = Environment.GetCommandLineArgs()[i];
-						argom = argom + " " + argomLet;
+					argom = argom + " " + Environment.GetCommandLineArgs()[i];
 				}
 
 				Process proc = new Process

@@ -22,7 +22,7 @@ namespace MotorController.Tests
         static TSkMsg Carica(Banco banco, string file)
         {
             banco.Client.Manda(CmdMotorControl.CmdMotorControllerLoadParameters);
-            banco.Programma.Dialogo("openParamatersDialog", file);
+            banco.Programma.Dialogo("openParametersDialog", file);
             TSkMsg caricati = banco.Client.Attendi(m => m.Comando.Azione == CmdMotorControl.CmdMotorControllerSendParametersLoaded, 5000);
             Assert.NotNull(caricati);
             return caricati;
@@ -88,7 +88,7 @@ namespace MotorController.Tests
             {
                 using (Banco banco = new Banco(virgolaMobile))
                 {
-                    Salva(banco, ".h", "saveParmetersFileHDialog", file,
+                    Salva(banco, ".h", "saveParametersFileHDialog", file,
                         new TOParameter { CodeName = "SPEED_KP", Value = 120, Min = 0, Max = 1000, Name = "Speed Kp" },
                         new TOParameter { CodeName = " ", Value = 7 },
                         new TOParameter { CodeName = "MAX_SPEED", Value = 3000, Min = 100, Max = 6000, Name = "Max speed" });
