@@ -371,9 +371,9 @@ namespace MotorController
         {
             object[] outputs;
             ParamOut.Responso = bc.ChangeTuning(
-                (object)(bc.FloatingPointVersion ? ParamIn.kpFloat : ParamIn.kp),
-                (object)(bc.FloatingPointVersion ? ParamIn.kiFloat : ParamIn.ki),
-                (object)(bc.FloatingPointVersion ? ParamIn.craFloat : ParamIn.cra),
+                bc.FloatingPointVersion ? ParamIn.kpFloat : ParamIn.kp,
+                bc.FloatingPointVersion ? ParamIn.kiFloat : ParamIn.ki,
+                bc.FloatingPointVersion ? ParamIn.craFloat : ParamIn.cra,
                 out outputs);
             if (ParamOut.Responso && outputs != null)
             {
@@ -394,9 +394,9 @@ namespace MotorController
             object[] outputs;
             ParamOut.Responso =
                 bc.StartMotor(
-                (object)(bc.FloatingPointVersion ? ParamIn.kpFloat : ParamIn.kp),
-                (object)(bc.FloatingPointVersion ? ParamIn.kiFloat : ParamIn.ki),
-                (object)(bc.FloatingPointVersion ? ParamIn.craFloat : ParamIn.cra),
+                bc.FloatingPointVersion ? ParamIn.kpFloat : ParamIn.kp,
+                bc.FloatingPointVersion ? ParamIn.kiFloat : ParamIn.ki,
+                bc.FloatingPointVersion ? ParamIn.craFloat : ParamIn.cra,
                  out outputs);
             if (ParamOut.Responso && outputs != null)
             {
@@ -461,9 +461,9 @@ namespace MotorController
         {
             object[] outputs;
             ParamOut.Responso = bc.SetMotorIdentification(
-                (object)(bc.FloatingPointVersion ? ParamIn.rsFloat : ParamIn.rs),
-                (object)(bc.FloatingPointVersion ? ParamIn.lsFloat : ParamIn.ls),
-                (object)(bc.FloatingPointVersion ? ParamIn.flFloat : ParamIn.fl), 
+                bc.FloatingPointVersion ? ParamIn.rsFloat : ParamIn.rs,
+                bc.FloatingPointVersion ? ParamIn.lsFloat : ParamIn.ls,
+                bc.FloatingPointVersion ? ParamIn.flFloat : ParamIn.fl, 
                 out outputs);
             if (ParamOut.Responso && outputs != null)
             {
