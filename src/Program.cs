@@ -54,7 +54,3 @@ namespace MotorController
         }
     }
 }
-
-// Namespaces of the maker's library that the board classes name in a using line; nothing is used from them.
-namespace TM.Socket.Management { }
-namespace TM.Util.Log { }

@@ -5,7 +5,6 @@ namespace MotorController
   using System.IO;
   using System.Windows.Forms;
   using TM.Util;
-  using TM.Socket.Management;
 
   /// <summary>
   /// Axis range, label, unit and the lines drawn on one graph. Equals, Clone and the stream format

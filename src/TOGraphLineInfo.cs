@@ -4,7 +4,6 @@ namespace MotorController
   using System.IO;
   using System.Windows.Forms;
   using TM.Util;
-  using TM.Socket.Management;
 
   /// <summary>
   /// One line of a graph with Data, Name and Color. Its bytes sit inside TOGraphInfo's stream, so

@@ -4,7 +4,6 @@ namespace MotorController
   using System.IO;
   using System.Windows.Forms;
   using TM.Util;
-  using TM.Socket.Management;
 
   /// <summary>
   /// A label with its value, both kept as text. No conversion is done here.

@@ -4,7 +4,6 @@ namespace MotorController
   using System.IO;
   using System.Windows.Forms;
   using TM.Util;
-  using TM.Socket.Management;
 
   /// <summary>
   /// One indicator light with Bit, a Label and an Alarm flag.

@@ -4,7 +4,6 @@ namespace MotorController
   using System.IO;
   using System.Windows.Forms;
   using TM.Util;
-  using TM.Socket.Management;
 
   /// <summary>
   /// A monitored reading with Index, Name, Code, Unit, Decimal, Min, Max and Type. Equals, Clone

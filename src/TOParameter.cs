@@ -4,7 +4,6 @@ namespace MotorController
   using System.IO;
   using System.Windows.Forms;
   using TM.Util;
-  using TM.Socket.Management;
 
   /// <summary>
   /// A configurable parameter with Index, a Min/Max range, the current Value and several texts.

@@ -4,7 +4,6 @@ using System.IO;
 using MotorController;
 using TM.Util.TMSocketMessages;
 using TM.Util;
-using TM.Util.Log;
 
 namespace MotorController.CmdClass
 {
