@@ -3,7 +3,6 @@ using System.IO;
 using System.Text;
 using System.Collections.Generic;
 using TM.Util;
-using TM.Util.TMSocketMessages;
 
 namespace MotorController {
   public class TOSetup : ITMExternalizable, ITMCloneable {
